@@ -12,6 +12,15 @@ namespace iTunes
         /// Private member to store a reference to iTunes
         /// </summary>
         private iTunesLib.iTunesApp m_iTunes;
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.NotifyIcon m_NotifyIcon;
+        private System.Windows.Forms.ContextMenu m_ContextMenu;
+        private System.Windows.Forms.MenuItem m_PlayMenuItem;
+        private System.Windows.Forms.MenuItem m_PauseMenuItem;
+        private System.Windows.Forms.MenuItem m_StopMenuItem;
+        private System.Windows.Forms.MenuItem m_NextMenuItem;
+        private System.Windows.Forms.MenuItem m_PreviousMenuItem;
+        private System.Windows.Forms.MenuItem m_ExitMenuItem;
 
         /// <summary>
         /// Construct the initial form and application state
@@ -45,7 +54,82 @@ namespace iTunes
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.m_NotifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
+            this.m_ContextMenu = new System.Windows.Forms.ContextMenu();
+            this.m_PlayMenuItem = new System.Windows.Forms.MenuItem();
+            this.m_PauseMenuItem = new System.Windows.Forms.MenuItem();
+            this.m_StopMenuItem = new System.Windows.Forms.MenuItem();
+            this.m_NextMenuItem = new System.Windows.Forms.MenuItem();
+            this.m_PreviousMenuItem = new System.Windows.Forms.MenuItem();
+            this.m_ExitMenuItem = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
+            // 
+            // m_NotifyIcon
+            // 
+            // Under Mono the NotifyIcon constructor does not add the icon to the container
+            this.components.Add(this.m_NotifyIcon);
+            this.m_NotifyIcon.ContextMenu = this.m_ContextMenu;
+            this.m_NotifyIcon.Icon = this.Icon;
+            this.m_NotifyIcon.Visible = true;
+            // 
+            // m_ContextMenu
+            // 
+            this.m_ContextMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.m_PlayMenuItem,
+            this.m_PauseMenuItem,
+            this.m_StopMenuItem,
+            this.m_NextMenuItem,
+            this.m_PreviousMenuItem,
+            this.m_ExitMenuItem});
+            // 
+            // m_PlayMenuItem
+            // 
+            this.m_PlayMenuItem.Text = "Play";
+            this.m_PlayMenuItem.Click += new System.EventHandler(this.m_PlayMenuItem_Click);
+            // 
+            // m_PauseMenuItem
+            // 
+            this.m_PauseMenuItem.Text = "Pause";
+            this.m_PauseMenuItem.Click += new System.EventHandler(this.m_PauseMenuItem_Click);
+            // 
+            // m_StopMenuItem
+            // 
+            this.m_StopMenuItem.Text = "Stop";
+            this.m_StopMenuItem.Click += new System.EventHandler(this.m_StopMenuItem_Click);
+            // 
+            // m_NextMenuItem
+            // 
+            this.m_NextMenuItem.Text = "Next Track";
+            this.m_NextMenuItem.Click += new System.EventHandler(this.m_NextMenuItem_Click);
+            // 
+            // m_PreviousMenuItem
+            // 
+            this.m_PreviousMenuItem.Text = "Previous Track";
+            this.m_PreviousMenuItem.Click += new System.EventHandler(this.m_PreviousMenuItem_Click);
+            // 
+            // m_ExitMenuItem
+            // 
+            this.m_ExitMenuItem.Text = "Exit";
+            this.m_ExitMenuItem.Click += new System.EventHandler(this.m_ExitMenuItem_Click);
+            // 
+            // iTunesTray
+            // 
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Clean up any resources being used, the tray icon among them
+        /// </summary>
+        /// <param name="disposing">Whether managed resources are disposed</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -171,6 +255,8 @@ namespace iTunes
             // The message loop runs with no main form, so hiding or closing the form does not end
             // it; only Application.Exit stops it.
             Application.Run();
+            // Disposing the form removes its tray icon, also when no player was reached.
+            it.Dispose();
         }
     }
 }
