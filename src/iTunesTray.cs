@@ -253,8 +253,9 @@ namespace iTunes
             // set by STAThread on Main.
             iTunesTray it = new iTunesTray();
             // The message loop runs with no main form, so hiding or closing the form does not end
-            // it; only Application.Exit stops it.
-            Application.Run();
+            // it; only Application.Exit stops it. It runs only when the player was reached, since
+            // the constructor's Application.Exit, asked for before the loop starts, is lost.
+            if (it.m_iTunes != null) Application.Run();
             // Disposing the form removes its tray icon, also when no player was reached.
             it.Dispose();
         }
